@@ -162,8 +162,8 @@ namespace SotaRec_Photo
         }
         /// <summary>
         /// Flattens the tree depth-first for serialization and rebuilds IDs: a child's ID is its
-        /// parent's ID plus its index, so root "" gives children "0","1" and grandchildren
-        /// "00","01". progressMax counts one per node plus one per contents image.
+        /// parent's ID, "_" and its index, so root "" gives children "0","1" and grandchildren
+        /// "0_0","0_1". progressMax counts one per node plus one per contents image.
         /// </summary>
         public static void makeTreeNodeArray(BaseTreeElement rootNode, ref List<BaseTreeElement> list, ref int progressMax)
         {
@@ -185,9 +185,7 @@ namespace SotaRec_Photo
 
             foreach (BaseTreeElement child in rootNode.child)
             {
-                // Indexes are appended without separators, so at ten or more children IDs can
-                // collide, for example "1"+"11" and "11"+"1".
-                child.ID = ownerID + index;
+                child.ID = string.IsNullOrEmpty(ownerID) ? index.ToString() : ownerID + "_" + index;
                 rootNode.childIDList[index] = child.ID;
                 child.parentID = rootNode.ID;
                 makeTreeNodeArray(child, ref list, ref progressMax);

@@ -174,7 +174,7 @@ namespace SotaRec_Photo
                     else
                     {
                         //カタカナファイル名はエラーにする
-                        if (Regex.IsMatch(imageName, @"^[\p{IsKatakana}\u31F0-\u31FF\u3099-\u309C\uFF65-\uFF9F]+$"))
+                        if (Regex.IsMatch(Path.GetFileNameWithoutExtension(imageName), @"^[\p{IsKatakana}\u31F0-\u31FF\u3099-\u309C\uFF65-\uFF9F]+$"))
                         {
                             respons |= ERROR_STATUS.ILLEGAL_FILENAME;
                         }

@@ -145,68 +145,71 @@ namespace SotaRec_Photo
                 {
                     // The status file exists only for ordered contents; when it is absent the
                     // contents are not ordered.
-                    StreamWriter st = new StreamWriter(baseDir + "\\" + CONTENTS_STATUS_FNAME, false);
-                    st.WriteLine(ISORDER_FLAG);
-                    st.Close();
+                    using (StreamWriter st = new StreamWriter(baseDir + "\\" + CONTENTS_STATUS_FNAME, false))
+                    {
+                        st.WriteLine(ISORDER_FLAG);
+                    }
                 }
-                StreamWriter sw = new StreamWriter(baseDir + "\\" + CONTENTS_EXPLANATION_FNAME, false);
-                foreach (Contents.ContentLine line in (parent as ContentsTreeElement).contents.colums)
+                using (StreamWriter sw = new StreamWriter(baseDir + "\\" + CONTENTS_EXPLANATION_FNAME, false))
                 {
-                    try
+                    foreach (Contents.ContentLine line in (parent as ContentsTreeElement).contents.colums)
                     {
-                        if(bgWorker.CancellationPending)
+                        try
                         {
-                            // The explanation file is closed before returning on cancel, so the
-                            // file is not left open.
-                            sw.Close();
-                            return;
+                            if(bgWorker.CancellationPending)
+                            {
+                                // The explanation file is closed before returning on cancel, so the
+                                // file is not left open.
+                                sw.Close();
+                                return;
+                            }
+                            File.Copy(line.imagePath, baseDir + "\\" + line.imageName, true);
+                            bgWorker.ReportProgress(progress++, "画像'" + line.imageName + "'をコピー");
                         }
-                        File.Copy(line.imagePath, baseDir + "\\" + line.imageName, true);
-                        bgWorker.ReportProgress(progress++, "画像'" + line.imageName + "'をコピー");
-                    }
-                    catch (Exception ex)
-                    {
-                        Console.WriteLine(ex.StackTrace);
-                    }
-                    bool isFirst = true;
-                    string title = line.title;
-                    string caption = line.caption;
-                    string message = line.message;
-                    string _hints = line._hints;
-                    if(title != null && title.Length > 0)
-                    {
-                        isFirst = false;
-                        // Tabs inside text are turned into spaces because the tab separates fields
-                        // in the record. The title ends with a literal backslash-n pair, not a
-                        // newline, so the record stays on one line.
-                        title = title.Replace("\t", "    ") + "\\n";
-                    }
-                    if(caption != null && caption.Length > 0)
-                    {
-                        isFirst = false;
-                        caption = caption.Replace("\t", "    ");
-                    }
-                    if(message != null && message.Length > 0)
-                    {
-                        isFirst = false;
-                        message = message.Replace("\t", "    ");
-                    }
-                    if (_hints != null && _hints.Length > 0)
-                    {
-                        isFirst = false;
-                        _hints = _hints.Replace("\t", "    ");
-                    }
-                    // 何かあれば書く
-                    if (!isFirst)
-                    {
-                        // Writes one tab-separated record per image: name, title+caption, colour,
-                        // size, an always-empty field, message, hints. Only the low 24 bits of the
-                        // colour are kept, so 0xFF336699 is written as "336699".
-                        sw.WriteLine(line.imageName + "\t" + title + caption + "\t" + (line.fontColor & 0xFFFFFF).ToString("X6") + "\t" + line.fontSize + "\t" + "\t" + message + "\t" + _hints);
-                    }
+                        catch (Exception ex)
+                        {
+                            Console.WriteLine(ex.StackTrace);
+                            throw;
+                        }
+                        bool isFirst = true;
+                        string title = line.title;
+                        string caption = line.caption;
+                        string message = line.message;
+                        string _hints = line._hints;
+                        if(title != null && title.Length > 0)
+                        {
+                            isFirst = false;
+                            // Tabs inside text are turned into spaces because the tab separates fields
+                            // in the record. The title ends with a literal backslash-n pair, not a
+                            // newline, so the record stays on one line.
+                            title = title.Replace("\t", "    ") + "\\n";
+                        }
+                        if(caption != null && caption.Length > 0)
+                        {
+                            isFirst = false;
+                            caption = caption.Replace("\t", "    ");
+                        }
+                        if(message != null && message.Length > 0)
+                        {
+                            isFirst = false;
+                            message = message.Replace("\t", "    ");
+                        }
+                        if (_hints != null && _hints.Length > 0)
+                        {
+                            isFirst = false;
+                            _hints = _hints.Replace("\t", "    ");
+                        }
+                        // 何かあれば書く
+                        if (!isFirst)
+                        {
+                            // Writes one tab-separated record per image: name, title+caption, colour,
+                            // size, an always-empty field, message, hints. Only the low 24 bits of the
+                            // colour are kept, so 0xFF336699 is written as "336699".
+                            sw.WriteLine(line.imageName + "\t" + title + caption + "\t" + (line.fontColor & 0xFFFFFF).ToString("X6") + "\t" + line.fontSize + "\t" + "\t" + message + "\t" + _hints);
+                        }
 
+                    }
                 }
-                sw.Close();
             }
             string name = parent.putName;
             // Only nodes that are neither categories nor contents have ".srj" removed from their
@@ -219,7 +222,7 @@ namespace SotaRec_Photo
             // drive "E:\" the folder "E:\SOTAREC_CONTENTS\12" becomes "/SOTAREC_CONTENTS/12": the
             // drive prefix is first replaced by "/", then the backslashes become slashes.
             string relativePathDir = baseDir.Replace(sdDrive, "/").Replace("\\","/");
-            list.Add(strLayer + "{" + "\"dirName\":\"" + relativePathDir + "\" , \"title\":\"" + name + "\" , \"type\":\"" + dirType + "\" , \"child\":[");
+            list.Add(strLayer + "{" + "\"dirName\":\"" + relativePathDir + "\" , \"title\":\"" + name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\" , \"type\":\"" + dirType + "\" , \"child\":[");
             if (parent.child.Count > 0)
             {
                 ++layer;
@@ -333,7 +336,7 @@ namespace SotaRec_Photo
                     Console.WriteLine(ex.StackTrace);
                     worker.ReportProgress(progress, message + "\n" + ex.Message);
                     MessageBox.Show(this, message, "Sotaレク 回想法写真設定ツール", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    return;
+                    throw;
                 }
                 if (worker.CancellationPending)
                 {
@@ -357,14 +360,13 @@ namespace SotaRec_Photo
                     return;
                 }
 
-                StreamWriter sw = new StreamWriter(baseDir + "\\" + REMEMBER_CONTENTS_JSON_FNAME, false);
-
-                foreach (string str in list)
+                using (StreamWriter sw = new StreamWriter(baseDir + "\\" + REMEMBER_CONTENTS_JSON_FNAME, false))
                 {
-                    sw.WriteLine(str);
+                    foreach (string str in list)
+                    {
+                        sw.WriteLine(str);
+                    }
                 }
-
-                sw.Close();
             }
             catch (Exception ex)
             {
@@ -372,7 +374,7 @@ namespace SotaRec_Photo
                 Console.WriteLine(ex.StackTrace);
                 worker.ReportProgress(progress, message + "\n" + ex.Message);
                 MessageBox.Show(this, message, "Sotaレク 回想法写真設定ツール", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                return;
+                throw;
             }
             // The final report uses the full node count, so the bar ends at its maximum whatever
             // progress reached.

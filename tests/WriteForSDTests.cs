@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 using static SotaRec_Photo.Tests.TestHelpers;
 
@@ -70,6 +72,37 @@ namespace SotaRec_Photo.Tests
                 "\t] }",
                 "] }",
             }, File.ReadAllLines(baseDir + @"\sotarec_remember_contents.json"));
+        }
+
+        [Fact]
+        public void APhotoDeletedSinceItWasAddedFailsTheWrite()
+        {
+            string dir = NewDir();
+            string photo = Image(dir, "a.jpg", 16, 16, ImageFormat.Jpeg);
+            BaseTreeElement root = new BaseTreeElement(BaseTreeElement.CONTENTS_TYPE.BASE);
+            Contents contents = new Contents("京都", "京都");
+            contents.AddImages(new[] { photo });
+            root.addChild(new ContentsTreeElement(contents));
+            File.Delete(photo);
+
+            string drive = dir + "/E:\\";
+            List<string> answered = new List<string>();
+            using (Timer timer = new Timer { Interval = 100, Enabled = true })
+            {
+                // Answers the error box that the write shows.
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        answered.Add(box.Text);
+                        box.Close();
+                    }
+                };
+                TargetInvocationException error = Assert.Throws<TargetInvocationException>(() => Write(root, drive));
+                Assert.IsType<FileNotFoundException>(error.InnerException);
+            }
+            Assert.Equal(new[] { "Sotaレク 回想法写真設定ツール" }, answered);
+            Assert.False(File.Exists(drive + @"SOTAREC_CONTENTS\sotarec_remember_contents.json"));
         }
     }
 }

@@ -240,7 +240,7 @@ namespace SotaRec_Photo
             /// NOT_EXIST hides every other flag; the remaining messages are joined with CRLF, and
             /// NONE yields "".
             /// </summary>
-            public string errCodeToStrong(ERROR_STATUS err)
+            public string errCodeToString(ERROR_STATUS err)
             {
                 string respons = "";
                 if ((err & ERROR_STATUS.NOT_EXIST) != 0)
@@ -279,7 +279,7 @@ namespace SotaRec_Photo
             /// <returns></returns>
             public ListViewItem getListViewItem()
             {
-                string err = errCodeToStrong(errorStatus);
+                string err = errCodeToString(errorStatus);
                 // Column order must match the ListView columns; index 5 is the color cell,
                 // formatted as 6 hex digits, for example 0xFFFFFF gives "#FFFFFF".
                 ListViewItem lookupItem = new ListViewItem(new string[] { imageName, title, caption, message, _hints, "#" + (fontColor & 0xFFFFFF).ToString("X6"), fontSize.ToString(), err });

@@ -62,10 +62,10 @@ namespace SotaRec_Photo.Tests
         {
             Contents.ContentLine line = new Contents.ContentLine("");
 
-            Assert.Equal("ファイルが見つかりません。", line.errCodeToStrong(ERROR_STATUS.NOT_EXIST | ERROR_STATUS.ILLEGAL_FORMAT));
+            Assert.Equal("ファイルが見つかりません。", line.errCodeToString(ERROR_STATUS.NOT_EXIST | ERROR_STATUS.ILLEGAL_FORMAT));
             Assert.Equal("画像形式が異なります。\r\nファイルサイズが3MBを超えています。\r\n画像の縦幅が4096ピクセルを超えています。\r\n",
-                line.errCodeToStrong(ERROR_STATUS.ILLEGAL_FORMAT | ERROR_STATUS.FILESIZE_OVER | ERROR_STATUS.HEIGHT_OVER));
-            Assert.Equal("", line.errCodeToStrong(ERROR_STATUS.NONE));
+                line.errCodeToString(ERROR_STATUS.ILLEGAL_FORMAT | ERROR_STATUS.FILESIZE_OVER | ERROR_STATUS.HEIGHT_OVER));
+            Assert.Equal("", line.errCodeToString(ERROR_STATUS.NONE));
         }
     }
 }

@@ -48,7 +48,7 @@ namespace SotaRec_Photo
         {
             // The selection is checked again against the drives present now, since the card may
             // have been removed after the form loaded.
-            if (GetFirstFlashCardPath().Contains(comboBox1.Text))
+            if (GetFlashCardPaths().Contains(comboBox1.Text))
             {
                 if (MessageBox.Show(this, "プロジェクトを" + comboBox1.Text + "に書き込みます。\r\nよろしいですか？", "Sotaレク 回想法写真設定ツール", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
@@ -95,7 +95,7 @@ namespace SotaRec_Photo
         {
             // The window opens at the mouse pointer.
             this.Location = Cursor.Position;
-            string[] drives = GetFirstFlashCardPath();
+            string[] drives = GetFlashCardPaths();
             if (drives.Length > 0)
             {
                 comboBox1.Items.AddRange(drives);
@@ -116,43 +116,42 @@ namespace SotaRec_Photo
         /// node's index lines to list. Each folder and each copied image adds one step to progress.
         /// When cancellation is requested it returns early, leaving the list unfinished.
         /// </summary>
-        public void makeTreeJson(BaseTreeElement parent, ref List<string> list, int layer, string rootDir, BackgroundWorker bgWorker, bool isRoot)
+        public void makeTreeJson(BaseTreeElement node, ref List<string> list, int layer, string parentDir, BackgroundWorker bgWorker, bool isLast)
         {
             string dirType = "";
             string strLayer = "";
-            // This local shadows the baseDir field; here it is the folder for this node only.
-            string baseDir = rootDir + "\\" + parent.ID;
+            string nodeDir = parentDir + "\\" + node.ID;
             for (int i = 0; i < layer; ++i)
             {
                 strLayer += "\t";
             }
-            if (parent is CategoryTreeElement)
+            if (node is CategoryTreeElement)
             {
                 dirType = "category";
             }
-            else if (parent is ContentsTreeElement)
+            else if (node is ContentsTreeElement)
             {
                 dirType = "contents";
             }
-            Directory.CreateDirectory(baseDir);
+            Directory.CreateDirectory(nodeDir);
             // Each step reported here and for each image should match the count from
             // makeTreeNodeArray, which sets the progress bar maximum.
-            bgWorker.ReportProgress(progress++, "ディレクトリ'" + baseDir + "'を作成");
+            bgWorker.ReportProgress(progress++, "ディレクトリ'" + nodeDir + "'を作成");
 
-            if (parent is ContentsTreeElement)
+            if (node is ContentsTreeElement)
             {
-                if ((parent as ContentsTreeElement).contents.isOrder)
+                if ((node as ContentsTreeElement).contents.isOrder)
                 {
                     // The status file exists only for ordered contents; when it is absent the
                     // contents are not ordered.
-                    using (StreamWriter st = new StreamWriter(baseDir + "\\" + CONTENTS_STATUS_FNAME, false))
+                    using (StreamWriter st = new StreamWriter(nodeDir + "\\" + CONTENTS_STATUS_FNAME, false))
                     {
                         st.WriteLine(ISORDER_FLAG);
                     }
                 }
-                using (StreamWriter sw = new StreamWriter(baseDir + "\\" + CONTENTS_EXPLANATION_FNAME, false))
+                using (StreamWriter sw = new StreamWriter(nodeDir + "\\" + CONTENTS_EXPLANATION_FNAME, false))
                 {
-                    foreach (Contents.ContentLine line in (parent as ContentsTreeElement).contents.colums)
+                    foreach (Contents.ContentLine line in (node as ContentsTreeElement).contents.colums)
                     {
                         try
                         {
@@ -163,7 +162,7 @@ namespace SotaRec_Photo
                                 sw.Close();
                                 return;
                             }
-                            File.Copy(line.imagePath, baseDir + "\\" + line.imageName, true);
+                            File.Copy(line.imagePath, nodeDir + "\\" + line.imageName, true);
                             bgWorker.ReportProgress(progress++, "画像'" + line.imageName + "'をコピー");
                         }
                         catch (Exception ex)
@@ -211,22 +210,22 @@ namespace SotaRec_Photo
                     }
                 }
             }
-            string name = parent.putName;
+            string name = node.putName;
             // Only nodes that are neither categories nor contents have ".srj" removed from their
             // display title.
-            if (!(parent is CategoryTreeElement) && !(parent is ContentsTreeElement))
+            if (!(node is CategoryTreeElement) && !(node is ContentsTreeElement))
             {
-                name = parent.putName.Replace(".srj", "");
+                name = node.putName.Replace(".srj", "");
             }
             // Turns the absolute folder into a card-relative path for the index. For example, with
             // drive "E:\" the folder "E:\SOTAREC_CONTENTS\12" becomes "/SOTAREC_CONTENTS/12": the
             // drive prefix is first replaced by "/", then the backslashes become slashes.
-            string relativePathDir = baseDir.Replace(sdDrive, "/").Replace("\\","/");
+            string relativePathDir = nodeDir.Replace(sdDrive, "/").Replace("\\","/");
             list.Add(strLayer + "{" + "\"dirName\":\"" + relativePathDir + "\" , \"title\":\"" + name.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\" , \"type\":\"" + dirType + "\" , \"child\":[");
-            if (parent.child.Count > 0)
+            if (node.child.Count > 0)
             {
                 ++layer;
-                for (int i = 0; i < parent.child.Count; ++i)
+                for (int i = 0; i < node.child.Count; ++i)
                 {
                     if(bgWorker.CancellationPending)
                     {
@@ -235,16 +234,16 @@ namespace SotaRec_Photo
                     // The last flag is true only for the final child, so that entry gets no
                     // trailing comma. The top-level call also passes true, so the outermost object
                     // is not followed by a comma either.
-                    makeTreeJson(parent.child[i], ref list, layer, baseDir, bgWorker, i == (parent.child.Count - 1) ? true : false);
+                    makeTreeJson(node.child[i], ref list, layer, nodeDir, bgWorker, i == node.child.Count - 1);
                 }
                 --layer;
             }
             string at = "] }";
-            if (!isRoot) at += ",";
+            if (!isLast) at += ",";
             list.Add(strLayer + at);
         }
 
-        public string[] GetFirstFlashCardPath()
+        public string[] GetFlashCardPaths()
         {
             List<string> list = new List<string>();
             // Only removable drives are listed. The IsReady check gates the extra console output

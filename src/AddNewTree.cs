@@ -61,11 +61,8 @@ namespace SotaRec_Photo
             }
             else if (parent != null)
             {
-                bool	cEnable = true;
-                bool	cEnableCon = true;
-
-                radioButton_typeCategory.Enabled = cEnable;
-                radioButton_typeContents.Enabled = cEnableCon;
+                radioButton_typeCategory.Enabled = true;
+                radioButton_typeContents.Enabled = true;
             }
         }
 
@@ -151,7 +148,7 @@ namespace SotaRec_Photo
                 }
                 else
                 {
-                    moji = "カテゴリ'" + textBox1.Text + "'を作成します。\r\n"; ;
+                    moji = "カテゴリ'" + textBox1.Text + "'を作成します。\r\n";
                 }
                 // Choosing Cancel in the confirmation keeps the dialog open instead of dismissing
                 // it.

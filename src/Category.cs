@@ -286,7 +286,7 @@ namespace SotaRec_Photo
 
                 lookupItem.UseItemStyleForSubItems = false;
                 // Per-subitem colors only take effect because UseItemStyleForSubItems is off.
-                lookupItem.SubItems[5].BackColor = Color.FromArgb((fontColor & 0xFFFFFF));
+                lookupItem.SubItems[5].BackColor = Color.FromArgb(fontColor & 0xFFFFFF);
                 if (string.IsNullOrEmpty(err) == false)
                 {
                     // Image list index 2 marks a problem image.

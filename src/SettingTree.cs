@@ -121,11 +121,10 @@ namespace SotaRec_Photo
             List<TreeNode> resNode = new List<TreeNode>();
             foreach (BaseTreeElement elem in child)
             {
-                string putName = null;
                 int		iconId = -1;
 
                 //data構造体が見つかったらこっち側の表示名をそれにできる
-                putName = elem.putName;
+                string putName = elem.putName;
 
                 if (elem is ContentsTreeElement)
                 {
@@ -148,9 +147,9 @@ namespace SotaRec_Photo
                     putName = "(名前がありません)";
                 }
 
-                var getNode = new TreeNode(putName, iconId, iconId, elem.getTreeNode(ref hasError));
-                getNode.Tag = elem;
-                resNode.Add(getNode);
+                var node = new TreeNode(putName, iconId, iconId, elem.getTreeNode(ref hasError));
+                node.Tag = elem;
+                resNode.Add(node);
             }
             return resNode.ToArray();
         }

@@ -282,19 +282,19 @@ namespace SotaRec_Photo
                 string err = errCodeToString(errorStatus);
                 // Column order must match the ListView columns; index 5 is the color cell,
                 // formatted as 6 hex digits, for example 0xFFFFFF gives "#FFFFFF".
-                ListViewItem lookupItem = new ListViewItem(new string[] { imageName, title, caption, message, _hints, "#" + (fontColor & 0xFFFFFF).ToString("X6"), fontSize.ToString(), err });
+                ListViewItem item = new ListViewItem(new string[] { imageName, title, caption, message, _hints, "#" + (fontColor & 0xFFFFFF).ToString("X6"), fontSize.ToString(), err });
 
-                lookupItem.UseItemStyleForSubItems = false;
+                item.UseItemStyleForSubItems = false;
                 // Per-subitem colors only take effect because UseItemStyleForSubItems is off.
-                lookupItem.SubItems[5].BackColor = Color.FromArgb(fontColor & 0xFFFFFF);
+                item.SubItems[5].BackColor = Color.FromArgb(fontColor & 0xFFFFFF);
                 if (string.IsNullOrEmpty(err) == false)
                 {
                     // Image list index 2 marks a problem image.
-                    lookupItem.ImageIndex = 2;
-                    lookupItem.ToolTipText = "'" + imageName + "':画像に問題があります。\n" + err;
+                    item.ImageIndex = 2;
+                    item.ToolTipText = "'" + imageName + "':画像に問題があります。\n" + err;
                 }
-                lookupItem.Tag = this;
-                return lookupItem;
+                item.Tag = this;
+                return item;
 
             }
         }
